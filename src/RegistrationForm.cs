@@ -33,6 +33,7 @@ namespace AlveRex
             private ComboBox DeviceOwnership;
             private MenuItem menuAbout;
             private MenuItem menuLog;
+            private MenuItem menuNetwork;
             private LinkLabel helpUsername;
             private LinkLabel helpDomain;
             private LinkLabel helpPwd;
@@ -78,6 +79,7 @@ namespace AlveRex
                 // InitializeComponent has created the items.
                 this.menuReg.Text = MDMLocal.getString("MENU_TEXT_REGISTER");
                 this.menuLog.Text = MDMLocal.getString("MENU_TEXT_LOG");
+                this.menuNetwork.Text = MDMLocal.getString("LABEL_NETWORK_SETTINGS");
 
                 // The subtitle length is set only after all localized texts are assigned, and the
                 // widths are adjusted last, once the layout is final.
@@ -499,6 +501,7 @@ namespace AlveRex
                 this.menuItem2 = new System.Windows.Forms.MenuItem();
                 this.menuAbout = new System.Windows.Forms.MenuItem();
                 this.menuLog = new System.Windows.Forms.MenuItem();
+                this.menuNetwork = new System.Windows.Forms.MenuItem();
                 this.menuClose = new System.Windows.Forms.MenuItem();
                 this.userLabel = new System.Windows.Forms.Label();
                 this.domainLabel = new System.Windows.Forms.Label();
@@ -533,6 +536,7 @@ namespace AlveRex
                 // 
                 this.menuItem2.MenuItems.Add(this.menuAbout);
                 this.menuItem2.MenuItems.Add(this.menuLog);
+                this.menuItem2.MenuItems.Add(this.menuNetwork);
                 this.menuItem2.MenuItems.Add(this.menuClose);
                 this.menuItem2.Text = "Menu";
                 // 
@@ -545,6 +549,11 @@ namespace AlveRex
                 // 
                 this.menuLog.Text = "Logging";
                 this.menuLog.Click += new System.EventHandler(this.menuLog_Click);
+                // 
+                // menuNetwork
+                // 
+                this.menuNetwork.Text = "Network";
+                this.menuNetwork.Click += new System.EventHandler(this.menuNetwork_Click);
                 // 
                 // menuClose
                 // 

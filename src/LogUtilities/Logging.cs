@@ -7,7 +7,7 @@ namespace AlveRex.LogUtilities
 {
     public static class Logging
     {
-        private static readonly string FOLDER_PATH = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+        private static readonly string FOLDER_PATH = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
 
         private static String EXCEPTION = "(*Exception*) ";
         private static String INFO = "(*Info*) ";

@@ -151,7 +151,7 @@ namespace AlveRex.MDMComposer
                 {
                     // An element named MDM-Switch-Page writes a page switch instead of a tag.
                     // Later tags are looked up in the new page.
-                    int pageNumber = Int32.Parse(node.Value);
+                    int pageNumber = Int32.Parse(node.InnerText);
                     page = MDMPages.getPageByNumber(pageNumber, protocolVersion);
                     bytes.Add(SWITCH_PAGE);
                     bytes.Add((byte)pageNumber);

@@ -143,8 +143,9 @@ namespace AlveRex.MDMConnection
                 }
                 catch (WebException wex)
                 { 
-                    // an ActiveSync policy violation comes back as HTTP response 449
-                    int responseStatusCode =  (int)((HttpWebResponse)wex.Response).StatusCode;
+                    // an ActiveSync policy violation comes back as HTTP response 449; no response at
+                    // all (server down) counts as status 0
+                    int responseStatusCode = (wex.Response == null) ? 0 : (int)((HttpWebResponse)wex.Response).StatusCode;
                     if(response!=null)
                     {
                         response.Close();

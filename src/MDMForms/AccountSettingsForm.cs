@@ -219,7 +219,7 @@ namespace AlveRex.MDMForms
                 showErrorMessage(MDMLocal.getString("ERROR_SERVER_NOT_BLANK"), "TalsaRio");
                 return false;
             }
-            if (!MDMUtilities.MDMUtilities.IsValidServerAddress(serverBox.Text))
+            if (!AlveRex.MDMUtilities.MDMUtilities.IsValidServerAddress(serverBox.Text))
             {
                 showErrorMessage(MDMLocal.getString("ERROR_SERVER_INVALID"), "TalsaRio");
                 return false;

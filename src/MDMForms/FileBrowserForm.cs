@@ -37,7 +37,7 @@ namespace AlveRex.MDMForms
         /// The trailing backslash lets a file name be appended directly, as in FILE_DIRECTORY +
         /// file._fileName.
         /// </summary>
-        public static string FILE_DIRECTORY = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) + @"\Files\";
+        public static string FILE_DIRECTORY = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath) + @"\Files\";
         /// <summary>
         /// Holds -1 until the first loadDirectoryList call sets a real folder.
         /// </summary>

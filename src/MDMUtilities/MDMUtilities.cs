@@ -12,7 +12,7 @@ namespace AlveRex.MDMUtilities
 {
     public static class MDMUtilities
     {
-        public static readonly string FULL_APP_PATH = Assembly.GetExecutingAssembly().GetName().CodeBase;
+        public static readonly string FULL_APP_PATH = new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath;
         private const String BACKGROUND = "-background";
 
         /// <summary>

@@ -1,0 +1,98 @@
+using System;
+using System.Linq;
+using System.Net;
+using AlveRex;
+using AlveRex.MDMComposer;
+using AlveRex.MDMDatabase;
+using AlveRex.MDMExceptions;
+using AlveRex.MDMThread;
+using Xunit;
+using Connection = AlveRex.MDMConnection.MDMConnection;
+
+namespace TalsaRio.Tests
+{
+    /// <summary>
+    /// Registration and the OPTIONS request against the server stand-in.
+    /// </summary>
+    [Collection("Database")]
+    public class ConnectionTests : IDisposable
+    {
+        private readonly ServerFixture fixture;
+
+        public ConnectionTests(ServerFixture fixture)
+        {
+            this.fixture = fixture;
+            fixture.StoreAccount();
+        }
+
+        public void Dispose()
+        {
+            fixture.StoreAccount();
+        }
+
+        private static Account StoredAccount()
+        {
+            Account account = new Account();
+            account.Load();
+            return account;
+        }
+
+        [Fact]
+        public void RegistrationMarksTheAccountRegisteredWithProtocol100()
+        {
+            Account account = StoredAccount();
+            account.Registered = false;
+            account.UpdateToDB();
+            Program.isRegistered = false;
+
+            Assert.True(RegistrationThread.RegistrationCommand());
+
+            Assert.True(Program.isRegistered);
+            Assert.True(StoredAccount().Registered);
+            Assert.Equal("1.0.0", StoredAccount().ProtocolVersion);
+            string line = fixture.Server.Lines.Last(l => l.StartsWith("DeviceRegistration"));
+            Assert.Contains("user=bob", line);
+            Assert.Contains("DeviceOwnership=2", line);
+            Assert.Contains("IMEI=490154203237518", line);
+        }
+
+        [Fact]
+        public void CredentialsWithoutDomainAreUserAndPassword()
+        {
+            fixture.Server.Domain = "";
+            Account account = StoredAccount();
+            account.Domain = "";
+            account.UpdateToDB();
+            Assert.NotNull(Connection.sendDeviceRegistration(new RegistrationComposer().Compose()));
+        }
+
+        [Fact]
+        public void WrongPasswordIsAnAuthenticationFailureAndNoServerAConnectionFailure()
+        {
+            byte[] request = new RegistrationComposer().Compose();
+            fixture.Server.Password = "other";
+            NetworkConnectionException denied = Assert.Throws<NetworkConnectionException>(() => Connection.sendDeviceRegistration(request));
+            Assert.Equal(11, denied.Type);
+
+            Account account = StoredAccount();
+            account.ServerAddress = "127.0.0.1:1";
+            account.UpdateToDB();
+            NetworkConnectionException down = Assert.Throws<NetworkConnectionException>(() => Connection.sendDeviceRegistration(request));
+            Assert.Equal(10, down.Type);
+            Assert.Throws<WebException>(() => new Connection().sendOptions());
+        }
+
+        [Fact]
+        public void OptionsCarryTheShowEulaFlagThird()
+        {
+            fixture.Server.Password = "not needed";
+            fixture.Server.ShowEULA = true;
+            Assert.Equal("1", new Connection().sendOptions()[2]);
+            fixture.Server.ShowEULA = false;
+            string[] options = new Connection().sendOptions();
+            Assert.Equal("1.0.0", options[0]);
+            Assert.Contains("GetFile", options[1]);
+            Assert.Equal("0", options[2]);
+        }
+    }
+}
