@@ -184,6 +184,7 @@ namespace AlveRex.MDMForms
         {
             fileList.Clear();
             currentFolderID = folderID;
+            labelCurrentFolder.Text = "";
             // At the root the menu closes the form; in a subfolder it moves up one level, as
             // handled in menuClose_Click.
             if (currentFolderID.Equals(ROOT_ID))

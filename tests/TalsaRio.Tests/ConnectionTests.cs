@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using AlveRex;
 using AlveRex.MDMComposer;
 using AlveRex.MDMDatabase;
@@ -80,6 +82,28 @@ namespace TalsaRio.Tests
             NetworkConnectionException down = Assert.Throws<NetworkConnectionException>(() => Connection.sendDeviceRegistration(request));
             Assert.Equal(10, down.Type);
             Assert.Throws<WebException>(() => new Connection().sendOptions());
+        }
+
+        [Fact]
+        public void ConnectionClosedWithoutAReplyIsAConnectionFailure()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            Thread closer = new Thread(() =>
+            {
+                using (TcpClient client = listener.AcceptTcpClient())
+                {
+                    client.GetStream().Read(new byte[65536], 0, 65536);
+                }
+            });
+            closer.Start();
+            Account account = StoredAccount();
+            account.ServerAddress = "127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port;
+            account.UpdateToDB();
+            NetworkConnectionException e = Assert.Throws<NetworkConnectionException>(() => Connection.sendDeviceRegistration(new RegistrationComposer().Compose()));
+            Assert.Equal(10, e.Type);
+            closer.Join();
+            listener.Stop();
         }
 
         [Fact]

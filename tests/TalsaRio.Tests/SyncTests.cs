@@ -140,6 +140,27 @@ namespace TalsaRio.Tests
         }
 
         [Fact]
+        public void FileBrowserOpensAFolderWithItsNameAndUpReturnsToTheRoot()
+        {
+            using (FileBrowserForm form = new FileBrowserForm())
+            {
+                BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+                ListView list = (ListView)typeof(FileBrowserForm).GetField("fileList", flags).GetValue(form);
+                Label folder = (Label)typeof(FileBrowserForm).GetField("labelCurrentFolder", flags).GetValue(form);
+                Func<string[]> shown = () => list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+                Assert.Equal(new[] { "Docs", "Big.txt" }, shown());
+
+                typeof(FileBrowserForm).GetMethod("loadDirectoryList", flags).Invoke(form, new object[] { FileBrowserForm._folders.Single()._folderID });
+                Assert.Equal(new[] { "Note.txt" }, shown());
+                Assert.Equal("Docs", folder.Text);
+
+                typeof(FileBrowserForm).GetMethod("menuClose_Click", flags).Invoke(form, new object[] { null, EventArgs.Empty });
+                Assert.Equal(new[] { "Docs", "Big.txt" }, shown());
+                Assert.Equal("", folder.Text);
+            }
+        }
+
+        [Fact]
         public void DownloadFetchesEveryChunkAndCancelLeavesNoFile()
         {
             using (FileBrowserForm form = new FileBrowserForm())
