@@ -93,6 +93,8 @@ namespace TalsaRio.Tests
             {
                 using (TcpClient client = listener.AcceptTcpClient())
                 {
+                    // the whole request is read before the connection closes, so only the reply is missing
+                    Thread.Sleep(500);
                     client.GetStream().Read(new byte[65536], 0, 65536);
                 }
             });

@@ -13,6 +13,9 @@ namespace TalsaRio.Tests
     {
         private static void DeleteDatabase()
         {
+            // the table objects of earlier tests keep their connections until they are collected
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
             File.Delete(DBUtilities.DATABASE_PATH);
         }
 
