@@ -85,6 +85,7 @@ namespace AlveRex.MDMComposer
                     {
                         iRead += i;
                     }
+                    fStream.Close();
 
                     // On any error below, LogData is left out and only ErrorCode is written, so a
                     // payload is still produced.

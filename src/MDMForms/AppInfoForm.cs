@@ -190,8 +190,8 @@ namespace AlveRex.MDMForms
         /// <summary>
         /// Downloads the application in CHUNK_SIZE pieces (Start inclusive, End exclusive, up to
         /// _size) into the file named by the server's reply, beside the program, then opens it. A
-        /// network or parser failure, a status other than 1 or a file name with a directory part
-        /// stops the download, deletes the partial file and shows the reason in the status label.
+        /// network or parser failure or a status other than 1 stops the download, deletes the
+        /// partial file and shows the reason in the status label.
         /// </summary>
         public void installApp()
         {
@@ -217,16 +217,10 @@ namespace AlveRex.MDMForms
                         error = MDMLocal.getString("ERROR_SERVER_STATUS") + parser._status;
                         break;
                     }
-                    // The first reply names the file; the name must not lead out of the program's
-                    // folder.
+                    // The first reply names the file, kept in the program's folder.
                     if (file == null)
                     {
-                        if (!isPlainFileName(parser._fileName))
-                        {
-                            error = MDMLocal.getString("ERROR_FILE_NAME") + parser._fileName;
-                            break;
-                        }
-                        path = Path.Combine(Path.GetDirectoryName(MDMUtilities.MDMUtilities.FULL_APP_PATH), parser._fileName);
+                        path = Path.Combine(Path.GetDirectoryName(MDMUtilities.MDMUtilities.FULL_APP_PATH), Path.GetFileName(parser._fileName));
                         file = new FileStream(path, FileMode.Create, FileAccess.Write);
                     }
                     byte[] data = EncodingUtilities.decodeBase64(parser._data);
@@ -280,19 +274,6 @@ namespace AlveRex.MDMForms
             {
                 Logging.logException(e, "AppInfoForm.launchFile");
             }
-        }
-
-        /// <summary>
-        /// The same rule as FileBrowserForm.isPlainFileName: a bare name, not "", "." or "..",
-        /// without '\', '/' or ':'.
-        /// </summary>
-        private static bool isPlainFileName(string name)
-        {
-            if (String.IsNullOrEmpty(name) || name == "." || name == "..")
-            {
-                return false;
-            }
-            return name.IndexOfAny(new char[] { '\\', '/', ':' }) < 0;
         }
 
         //********************************************************************************

@@ -1,6 +1,9 @@
 using System;
 using System.Linq;
 using System.Net;
+using System.Reflection;
+using System.Windows.Forms;
+using AlveRex.MDMForms;
 using System.Net.Sockets;
 using System.Threading;
 using AlveRex;
@@ -56,6 +59,37 @@ namespace TalsaRio.Tests
             Assert.Contains("user=bob", line);
             Assert.Contains("DeviceOwnership=2", line);
             Assert.Contains("IMEI=490154203237518", line);
+        }
+
+        [Fact]
+        public void RegisterAsksForTheLicenceWhenTheServerSaysSoAndDeclineKeepsTheScreen()
+        {
+            Account account = StoredAccount();
+            account.Registered = false;
+            account.UpdateToDB();
+            Program.isRegistered = false;
+            fixture.Server.ShowEULA = true;
+            int answers = 0;
+            using (RegistrationForm form = new RegistrationForm())
+            using (FormCloser closer = new FormCloser(dialog => dialog.DialogResult = ++answers == 1 ? DialogResult.No : DialogResult.Yes))
+            {
+                IntPtr handle = form.Handle;
+                BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+                foreach (string[] box in new[] { new[] { "userBox", "bob" }, new[] { "pwdBox", "secret" }, new[] { "domainBox", "corp" }, new[] { "serverBox", fixture.Address } })
+                {
+                    ((TextBox)typeof(RegistrationForm).GetField(box[0], flags).GetValue(form)).Text = box[1];
+                }
+                MethodInfo register = typeof(RegistrationForm).GetMethod("menuReg_Click", flags);
+
+                register.Invoke(form, new object[] { null, EventArgs.Empty });
+                Assert.False(Program.isRegistered);
+                Assert.True(StoredAccount().ShowEULA);
+
+                register.Invoke(form, new object[] { null, EventArgs.Empty });
+                Assert.True(Program.isRegistered);
+                Assert.Equal(new[] { typeof(EULA), typeof(EULA) }, closer.Seen);
+            }
+            fixture.Server.ShowEULA = false;
         }
 
         [Fact]
