@@ -160,7 +160,7 @@ namespace AlveRex.MDMForms
                             byte[] bImage = EncodingUtilities.decodeBase64(app._icon);
                             memStream = new System.IO.MemoryStream(bImage);
                             bmp = new Bitmap(memStream);
-                            imageList1.Images.Add(bmp);
+                            imageList1.Images.Add(new Bitmap(bmp));
                             item.ImageIndex = i;
                             i++;
                         }

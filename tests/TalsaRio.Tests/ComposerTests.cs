@@ -18,7 +18,7 @@ namespace TalsaRio.Tests
     [Collection("Database")]
     public class ComposerTests : IDisposable
     {
-        private static readonly string ini = Path.Combine(
+        internal static readonly string ini = Path.Combine(
             Path.GetDirectoryName(new Uri(typeof(Battery).Assembly.GetName().CodeBase).LocalPath), "device.ini");
         private readonly string original = File.ReadAllText(ini);
 

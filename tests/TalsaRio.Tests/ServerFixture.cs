@@ -1,4 +1,6 @@
 using System;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -44,6 +46,10 @@ namespace TalsaRio.Tests
             File.WriteAllText(Path.Combine(DataFolder, "apps", "Big.txt"), Text(LARGE_SIZE));
             File.WriteAllText(Path.Combine(DataFolder, "apps", "Big.txt.info"), "Description=A large app\nVersion=2.0\n");
             File.WriteAllText(Path.Combine(DataFolder, "apps", "Small.txt"), Text(100));
+            using (Bitmap icon = new Bitmap(16, 16))
+            {
+                icon.Save(Path.Combine(DataFolder, "apps", "Small.txt.png"), ImageFormat.Png);
+            }
             File.WriteAllText(Path.Combine(DataFolder, "files", "Big.txt"), Text(LARGE_SIZE));
             File.WriteAllText(Path.Combine(DataFolder, "files", "Docs", "Note.txt"), Text(50));
 
