@@ -35,17 +35,10 @@ namespace TalsaRio.Tests
             fixture.StoreAccount();
         }
 
-        private static Account StoredAccount()
-        {
-            Account account = new Account();
-            account.Load();
-            return account;
-        }
-
         [Fact]
         public void RegistrationMarksTheAccountRegisteredWithProtocol100()
         {
-            Account account = StoredAccount();
+            Account account = ServerFixture.StoredAccount();
             account.Registered = false;
             account.UpdateToDB();
             Program.isRegistered = false;
@@ -53,8 +46,8 @@ namespace TalsaRio.Tests
             Assert.True(RegistrationThread.RegistrationCommand());
 
             Assert.True(Program.isRegistered);
-            Assert.True(StoredAccount().Registered);
-            Assert.Equal("1.0.0", StoredAccount().ProtocolVersion);
+            Assert.True(ServerFixture.StoredAccount().Registered);
+            Assert.Equal("1.0.0", ServerFixture.StoredAccount().ProtocolVersion);
             string line = fixture.Server.Lines.Last(l => l.StartsWith("DeviceRegistration"));
             Assert.Contains("user=bob", line);
             Assert.Contains("DeviceOwnership=2", line);
@@ -64,7 +57,7 @@ namespace TalsaRio.Tests
         [Fact]
         public void RegisterAsksForTheLicenceWhenTheServerSaysSoAndDeclineKeepsTheScreen()
         {
-            Account account = StoredAccount();
+            Account account = ServerFixture.StoredAccount();
             account.Registered = false;
             account.UpdateToDB();
             Program.isRegistered = false;
@@ -83,7 +76,7 @@ namespace TalsaRio.Tests
 
                 register.Invoke(form, new object[] { null, EventArgs.Empty });
                 Assert.False(Program.isRegistered);
-                Assert.True(StoredAccount().ShowEULA);
+                Assert.True(ServerFixture.StoredAccount().ShowEULA);
 
                 register.Invoke(form, new object[] { null, EventArgs.Empty });
                 Assert.True(Program.isRegistered);
@@ -96,7 +89,7 @@ namespace TalsaRio.Tests
         public void CredentialsWithoutDomainAreUserAndPassword()
         {
             fixture.Server.Domain = "";
-            Account account = StoredAccount();
+            Account account = ServerFixture.StoredAccount();
             account.Domain = "";
             account.UpdateToDB();
             Assert.NotNull(Connection.sendDeviceRegistration(new RegistrationComposer().Compose()));
@@ -110,7 +103,7 @@ namespace TalsaRio.Tests
             NetworkConnectionException denied = Assert.Throws<NetworkConnectionException>(() => Connection.sendDeviceRegistration(request));
             Assert.Equal(11, denied.Type);
 
-            Account account = StoredAccount();
+            Account account = ServerFixture.StoredAccount();
             account.ServerAddress = "127.0.0.1:1";
             account.UpdateToDB();
             NetworkConnectionException down = Assert.Throws<NetworkConnectionException>(() => Connection.sendDeviceRegistration(request));
@@ -133,7 +126,7 @@ namespace TalsaRio.Tests
                 }
             });
             closer.Start();
-            Account account = StoredAccount();
+            Account account = ServerFixture.StoredAccount();
             account.ServerAddress = "127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port;
             account.UpdateToDB();
             NetworkConnectionException e = Assert.Throws<NetworkConnectionException>(() => Connection.sendDeviceRegistration(new RegistrationComposer().Compose()));

@@ -79,8 +79,7 @@ namespace TalsaRio.Tests
             Server.Domain = DOMAIN;
             Server.Password = PASSWORD;
             DBUtilities.verifyDatabase();
-            Account a = new Account();
-            a.Load();
+            Account a = StoredAccount();
             a.Username = USER;
             a.Password = PASSWORD;
             a.Domain = DOMAIN;
@@ -89,6 +88,16 @@ namespace TalsaRio.Tests
             a.UseSSL = false;
             a.Ownership = Account.TYPE_CORPORATE;
             a.UpdateToDB();
+        }
+
+        /// <summary>
+        /// The account as the agent's database holds it now.
+        /// </summary>
+        public static Account StoredAccount()
+        {
+            Account account = new Account();
+            account.Load();
+            return account;
         }
 
         public void Dispose()

@@ -38,13 +38,6 @@ namespace TalsaRio.Tests
             return (T)form.Controls.Find(name, true).Single();
         }
 
-        private static Account StoredAccount()
-        {
-            Account account = new Account();
-            account.Load();
-            return account;
-        }
-
         [Fact]
         public void ApplicationsListShowsTheServersIconBesideItsApp()
         {
@@ -67,7 +60,7 @@ namespace TalsaRio.Tests
                 Find<TextBox>(form, "serverBox").Text = "bad..address";
                 form.Menu.MenuItems[0].PerformClick();
                 Assert.Single(closer.Seen);
-                Assert.Equal(fixture.Address, StoredAccount().ServerAddress);
+                Assert.Equal(fixture.Address, ServerFixture.StoredAccount().ServerAddress);
                 Assert.False(Program.updatedCreds);
 
                 Find<TextBox>(form, "serverBox").Text = "mdm.example:8443";
@@ -75,7 +68,7 @@ namespace TalsaRio.Tests
                 form.Menu.MenuItems[0].PerformClick();
                 Assert.Single(closer.Seen);
             }
-            Account account = StoredAccount();
+            Account account = ServerFixture.StoredAccount();
             Assert.Equal("mdm.example:8443", account.ServerAddress);
             Assert.Equal(Account.TYPE_PERSONAL, account.Ownership);
             Assert.True(Program.updatedCreds);
@@ -91,7 +84,7 @@ namespace TalsaRio.Tests
                 form.Menu.MenuItems[1].MenuItems[1].PerformClick();
             }
             Assert.False(Program.isRegistered);
-            Assert.Equal("", StoredAccount().Username);
+            Assert.Equal("", ServerFixture.StoredAccount().Username);
         }
 
         [Fact]
@@ -104,7 +97,7 @@ namespace TalsaRio.Tests
                     Find<CheckBox>(form, "WiFiCheckBox").Checked = prefer;
                     form.Menu.MenuItems[0].PerformClick();
                 }
-                Assert.Equal(prefer, StoredAccount().PreferWiFi);
+                Assert.Equal(prefer, ServerFixture.StoredAccount().PreferWiFi);
                 Assert.Contains("WiFiHeld=" + prefer.ToString().ToLower(), File.ReadAllLines(ComposerTests.ini));
             }
         }

@@ -31,13 +31,6 @@ namespace TalsaRio.Tests
             fixture.StoreAccount();
         }
 
-        private static Account StoredAccount()
-        {
-            Account account = new Account();
-            account.Load();
-            return account;
-        }
-
         private string LastLine(string command)
         {
             return fixture.Server.Lines.Last(l => l.StartsWith(command));
@@ -55,8 +48,8 @@ namespace TalsaRio.Tests
             policy.Load();
             Assert.Equal(7, policy.ChallengeTimeout);
             Assert.True(policy.AudibleAlertsEnabled);
-            Assert.Equal("200 - OK", StoredAccount().LastSyncStatus);
-            Assert.True(StoredAccount().LastSyncTime >= before);
+            Assert.Equal("200 - OK", ServerFixture.StoredAccount().LastSyncStatus);
+            Assert.True(ServerFixture.StoredAccount().LastSyncTime >= before);
             Assert.Contains("BatteryLevel=100", LastLine("DeviceStatistics"));
             Assert.Contains("Latitude=51.4779", LastLine("DeviceLocation"));
 
@@ -95,8 +88,8 @@ namespace TalsaRio.Tests
                 SyncThread.ExecuteNow();
                 Assert.Equal(new[] { typeof(ChangePasswordForm) }, closer.Seen);
             }
-            Assert.Equal("changed", StoredAccount().Password);
-            Assert.Equal("200 - OK", StoredAccount().LastSyncStatus);
+            Assert.Equal("changed", ServerFixture.StoredAccount().Password);
+            Assert.Equal("200 - OK", ServerFixture.StoredAccount().LastSyncStatus);
         }
 
         [Fact]
@@ -108,7 +101,7 @@ namespace TalsaRio.Tests
                 SyncThread.ExecuteNow();
                 Assert.Equal(new[] { typeof(ChangePasswordForm) }, closer.Seen);
             }
-            Assert.Contains("401", StoredAccount().LastSyncStatus);
+            Assert.Contains("401", ServerFixture.StoredAccount().LastSyncStatus);
         }
 
         [Fact]
@@ -129,7 +122,7 @@ namespace TalsaRio.Tests
             Assert.Equal(docs._folderID, FileBrowserForm._files.Single(f => f._fileName == "Note.txt")._folderID);
             Assert.Equal(0, FileBrowserForm._files.Single(f => f._fileName == "Big.txt")._folderID);
 
-            Account account = StoredAccount();
+            Account account = ServerFixture.StoredAccount();
             account.ServerAddress = "127.0.0.1:1";
             account.UpdateToDB();
             SyncThread.GetAppListCommand();
