@@ -269,8 +269,9 @@ namespace AlveRex
                 }
                 catch (Exception ex)
                 {
-                    // Any other exception is only logged.
+                    // Any other exception is logged, and Register can be tapped again.
                     Logging.logException(ex, "RegistrationForm.menuReg_Click");
+                    this.menuReg.Enabled = true;
                 }
             }
 

@@ -36,8 +36,12 @@ namespace AlveRex.LogUtilities
                 sb.Append('\n');
 
                 string logLocation = GetLogLocation();
-                WriteToLog(sb.ToString(), logLocation);
-                VerifySize(DEFAULT_LOG_SIZE, logLocation);
+                // The size check holds the file exclusively, so it runs under the writers' lock.
+                lock (thislock)
+                {
+                    WriteToLog(sb.ToString(), logLocation);
+                    VerifySize(DEFAULT_LOG_SIZE, logLocation);
+                }
             }
         }
 

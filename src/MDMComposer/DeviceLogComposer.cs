@@ -69,9 +69,10 @@ namespace AlveRex.MDMComposer
                 
                 locationLogFileName = Logging.GetLogLocation();
 
+                FileStream fStream = null;
                 try
                 {
-                    FileStream fStream = new FileStream(locationLogFileName, FileMode.Open, FileAccess.Read);
+                    fStream = new FileStream(locationLogFileName, FileMode.Open, FileAccess.Read);
                     // The whole file is held in memory, and the length must fit in an int.
                     int iLength = (int)fStream.Length;
                     byte[] mBuffer = new byte[iLength];
@@ -115,6 +116,14 @@ namespace AlveRex.MDMComposer
                 {
                     xmlClientToken.WriteElementString("ErrorCode", XmlConvert.ToString(400));
                     Logging.logException(ex, "CreateElementDeviceLog Exception");
+                }
+                finally
+                {
+                    // Closes the log also when reading it failed; a second Close does nothing.
+                    if (fStream != null)
+                    {
+                        fStream.Close();
+                    }
                 }
                 xmlClientToken.WriteEndElement();
 

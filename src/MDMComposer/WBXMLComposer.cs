@@ -68,7 +68,8 @@ namespace AlveRex.MDMComposer
 
         /// <summary>
         /// Encodes the XML in sb as WBXML, starting on code page pageIndex. Malformed XML throws
-        /// from LoadXml. Failures after that are logged, and the method returns null.
+        /// from LoadXml. Failures after that, an unknown tag or page among them, are logged and
+        /// thrown on.
         /// </summary>
         public byte[] Compose(int pageIndex, String sb)
         {
@@ -110,6 +111,7 @@ namespace AlveRex.MDMComposer
             catch (Exception ex) 
             {
                 Logging.logException(ex, "WBXMLComposer.Compose()");
+                throw;
             }
             finally
             {

@@ -391,6 +391,7 @@ namespace AlveRex.MDMConnection
                     }
                     catch (NetworkConnectionException) { throw; }
                     catch { throw wex; }
+                    throw wex;
                 }
             }
             finally

@@ -52,8 +52,7 @@ namespace AlveRex.MDMDatabase
 
 
         /// <summary>
-        /// Reads every row into the arrays. If the table is empty, the arrays keep their previous
-        /// values, which are null if nothing was ever loaded.
+        /// Reads every row into the arrays. If the table is empty, the arrays are null.
         /// </summary>
         public void Load()
         {
@@ -80,6 +79,9 @@ namespace AlveRex.MDMDatabase
             if (C_ID.Count == 0)
             {
                 LogUtilities.Logging.logString("No data: CommandFile");
+                CommandFileID = null;
+                FileName = null;
+                FileLocation = null;
             }
             else
             {

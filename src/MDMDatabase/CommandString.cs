@@ -53,8 +53,7 @@ namespace AlveRex.MDMDatabase
 
         /// <summary>
         /// Reads every row into the two arrays in the same order, so the index pairing holds. On an
-        /// empty table the arrays keep whatever they held before, which can be null or rows from an
-        /// earlier load.
+        /// empty table both arrays are null.
         /// </summary>
         public void Load()
         {
@@ -77,6 +76,8 @@ namespace AlveRex.MDMDatabase
             if (commandStrings.Count == 0)
             {
                 AlveRex.LogUtilities.Logging.logString("No data: CommandString");
+                Command = null;
+                CommandStringID = null;
             }
             else
             {

@@ -177,7 +177,6 @@ namespace AlveRex.MDMForms
 
         private void About_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            this.Close();
         }
 
         /// <summary>

@@ -312,11 +312,9 @@ namespace AlveRex.MDMForms
 
         private void AccountSettingsForm_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            // Closing runs again from inside this handler through Close; the items are cleared and
-            // the combo disposed each time it runs.
+            // The form is already closing; the items are cleared and the combo disposed once.
             this.DeviceOwnership.Items.Clear();
             this.DeviceOwnership.Dispose();
-            this.Close();
         }
 
         private void AccountSettingsForm_KeyDown(object sender, KeyEventArgs e)

@@ -99,8 +99,11 @@ namespace AlveRex.MDMParser
                 }
                 while (reader.Read());
                 // The record still open when the document ends is the last App, and it is stored
-                // without the name check.
-                _apps.Add(_app);
+                // only if it has a name, so a reply without App elements gives an empty list.
+                if (_app._appName.Length > 0)
+                {
+                    _apps.Add(_app);
+                }
             }
             catch (Exception e)
             {

@@ -305,7 +305,7 @@ namespace AlveRex.MDMProtocol
         /// This constant is used through its name. The string it holds is what gets matched in the
         /// policy document.
         /// </summary>
-        public const string MIN_DEVICE_PASSWORD_LENGTH = "MaxDevicePasswordLength";
+        public const string MIN_DEVICE_PASSWORD_LENGTH = "MinDevicePasswordLength";
         public const string PASSWORD_RECOVERY_ENABLED = "PasswordRecoveryEnabled";
         public const string POLICIES = "Policies";
         public const string POLICY = "Policy";

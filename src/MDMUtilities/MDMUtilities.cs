@@ -56,9 +56,10 @@ namespace AlveRex.MDMUtilities
             {
                 universalTime = time;
             }
+            // With the offset, the stamp is the local time followed by its offset and carries no Z.
             if (gmtOffset)
             {
-                dateTimeStamp = (universalTime.ToString("yyyyMMddTHHmmssZ")).Insert(universalTime.ToString("yyyyMMddTHHmmssZ").Length, addGMTOffset());
+                dateTimeStamp = universalTime.ToLocalTime().ToString("yyyyMMddTHHmmss") + addGMTOffset();
             }
             else
             {
@@ -75,8 +76,8 @@ namespace AlveRex.MDMUtilities
         /// <returns></returns>
         public static DateTime GetDateTimeFromMDMTimeStamp(string timeStamp, bool getLocalTime)
         {
-            // ParseExact throws FormatException unless the text matches exactly. The result has
-            // Kind Unspecified, which ToUniversalTime treats as local time.
+            // ParseExact throws FormatException unless the text matches exactly. The trailing Z
+            // marks UTC, so the result is already converted to local time, with Kind Local.
             DateTime timeReturned = DateTime.ParseExact(timeStamp, "yyyyMMddTHHmmssZ", null);
             if (getLocalTime)
             {
@@ -200,17 +201,22 @@ namespace AlveRex.MDMUtilities
 
             }
            
-                // The count is the path length plus its two quotes, which is everything written
-                // after '#'. A 20-character path gives "22#" followed by the quoted path.
-                index = FULL_APP_PATH.Length + 2;
-
+                // The count is everything written after '#': the quoted path, then a space and the
+                // parameter when there is one. A 20-character path gives "22#" followed by the
+                // quoted path, and "34#" with " -background" after it.
                 newFile = "#\"" + FULL_APP_PATH + "\"";
+                if (!string.IsNullOrEmpty(parameter))
+                {
+                    newFile += " " + parameter;
+                }
+                index = newFile.Length - 1;
             
 			newFile = index.ToString() + newFile;
 
             using (FileStream fs = File.Create(fullFilePath))
             {
-                fs.Write(Encoding.UTF8.GetBytes(newFile), 0, newFile.Length);
+                byte[] data = Encoding.UTF8.GetBytes(newFile);
+                fs.Write(data, 0, data.Length);
             }
             return true;
         }

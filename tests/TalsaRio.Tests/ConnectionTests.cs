@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Net;
 using System.Reflection;
+using System.Text;
 using System.Windows.Forms;
 using AlveRex.MDMForms;
 using System.Net.Sockets;
@@ -33,6 +34,46 @@ namespace TalsaRio.Tests
         public void Dispose()
         {
             fixture.StoreAccount();
+        }
+
+        private const BindingFlags FIELDS = BindingFlags.NonPublic | BindingFlags.Instance;
+
+        /// <summary>
+        /// Fills the registration screen's boxes for bob at the given server and returns its Register
+        /// handler.
+        /// </summary>
+        private static MethodInfo FillRegistration(RegistrationForm form, string server)
+        {
+            foreach (string[] box in new[] { new[] { "userBox", "bob" }, new[] { "pwdBox", "secret" }, new[] { "domainBox", "corp" }, new[] { "serverBox", server } })
+            {
+                ((TextBox)typeof(RegistrationForm).GetField(box[0], FIELDS).GetValue(form)).Text = box[1];
+            }
+            return typeof(RegistrationForm).GetMethod("menuReg_Click", FIELDS);
+        }
+
+        /// <summary>
+        /// Points the stored account at a loopback server that answers one request with the given
+        /// status line and headers and no body; join the thread returned once the request is made.
+        /// </summary>
+        private static Thread AnswerOnce(string head)
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            Account account = ServerFixture.StoredAccount();
+            account.ServerAddress = "127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port;
+            account.UpdateToDB();
+            Thread server = new Thread(() =>
+            {
+                using (TcpClient client = listener.AcceptTcpClient())
+                {
+                    client.GetStream().Read(new byte[65536], 0, 65536);
+                    byte[] reply = Encoding.ASCII.GetBytes(head + "Content-Length: 0\r\nConnection: close\r\n\r\n");
+                    client.GetStream().Write(reply, 0, reply.Length);
+                }
+                listener.Stop();
+            });
+            server.Start();
+            return server;
         }
 
         [Fact]
@@ -67,12 +108,7 @@ namespace TalsaRio.Tests
             using (FormCloser closer = new FormCloser(dialog => dialog.DialogResult = ++answers == 1 ? DialogResult.No : DialogResult.Yes))
             {
                 IntPtr handle = form.Handle;
-                BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
-                foreach (string[] box in new[] { new[] { "userBox", "bob" }, new[] { "pwdBox", "secret" }, new[] { "domainBox", "corp" }, new[] { "serverBox", fixture.Address } })
-                {
-                    ((TextBox)typeof(RegistrationForm).GetField(box[0], flags).GetValue(form)).Text = box[1];
-                }
-                MethodInfo register = typeof(RegistrationForm).GetMethod("menuReg_Click", flags);
+                MethodInfo register = FillRegistration(form, fixture.Address);
 
                 register.Invoke(form, new object[] { null, EventArgs.Empty });
                 Assert.False(Program.isRegistered);
@@ -133,6 +169,25 @@ namespace TalsaRio.Tests
             Assert.Equal(10, e.Type);
             closer.Join();
             listener.Stop();
+        }
+
+        [Fact]
+        public void OptionsRefusedOrUnreadableLeaveRegisterUsable()
+        {
+            Thread server = AnswerOnce("HTTP/1.1 500 Internal Server Error\r\n");
+            Assert.Throws<WebException>(() => new Connection().sendOptions());
+            server.Join();
+
+            Program.isRegistered = false;
+            server = AnswerOnce("HTTP/1.1 200 OK\r\nMDM-ShowEULA: yes\r\n");
+            using (RegistrationForm form = new RegistrationForm())
+            {
+                IntPtr handle = form.Handle;
+                FillRegistration(form, ServerFixture.StoredAccount().ServerAddress).Invoke(form, new object[] { null, EventArgs.Empty });
+                server.Join();
+                Assert.False(Program.isRegistered);
+                Assert.True(((MenuItem)typeof(RegistrationForm).GetField("menuReg", FIELDS).GetValue(form)).Enabled);
+            }
         }
 
         [Fact]

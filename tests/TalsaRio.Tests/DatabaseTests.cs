@@ -85,6 +85,11 @@ namespace TalsaRio.Tests
             commands.Load();
             Assert.Equal(new[] { "first", "third" }, commands.Command);
             Assert.Equal(new[] { 1, 3 }, commands.CommandStringID);
+            commands.Delete(1);
+            commands.Delete(3);
+            commands.Load();
+            Assert.Null(commands.Command);
+            Assert.Null(commands.CommandStringID);
 
             commands.Reset();
             commands.Insert("again");
@@ -106,6 +111,9 @@ namespace TalsaRio.Tests
             Assert.Equal(new[] { 2 }, files.CommandFileID);
             Assert.Equal(new[] { "b.txt" }, files.FileName);
             Assert.Equal(new[] { @"\Files\b.txt" }, files.FileLocation);
+            files.Delete(2);
+            files.Load();
+            Assert.Null(files.FileName);
 
             files.Reset();
             CommandFile loaded = new CommandFile();

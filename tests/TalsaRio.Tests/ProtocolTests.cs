@@ -28,6 +28,7 @@ namespace TalsaRio.Tests
         [InlineData(13, "<GetApp><AppId>a&amp;b</AppId><Start>0</Start><End>10240</End></GetApp>")]
         [InlineData(18, "<DeviceRegistration><DeviceOwnership>2</DeviceOwnership><IMEI>ü1</IMEI><Status /></DeviceRegistration>")]
         [InlineData(2, "<PolicySync />")]
+        [InlineData(7, "<EASProvision><MinDevicePasswordLength>4</MinDevicePasswordLength></EASProvision>")]
         public void ComposedDocumentsParseBack(int page, string xml)
         {
             Assert.Equal(xml, Parse(Wbxml(page, xml)));
@@ -53,8 +54,8 @@ namespace TalsaRio.Tests
         [Fact]
         public void UnknownTagsPagesAndBadBodiesAreRefused()
         {
-            Assert.Null(Wbxml(13, "<GetApp><NoSuchTag /></GetApp>"));
-            Assert.Null(Wbxml(22, "<GetApp />"));
+            Assert.Throws<InvalidTagException>(() => Wbxml(13, "<GetApp><NoSuchTag /></GetApp>"));
+            Assert.Throws<InvalidPageException>(() => Wbxml(22, "<GetApp />"));
             Assert.Throws<InvalidTagException>(() => Parse(new byte[] { 3, 1, 0x6A, 0, 0, 13, 0x3F }));
             Assert.Throws<InvalidPageException>(() => Parse(new byte[] { 3, 1, 0x6A, 0, 0, 22, 0x05 }));
             Assert.Throws<ParserException>(() => Parse(null));

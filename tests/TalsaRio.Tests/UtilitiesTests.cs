@@ -47,8 +47,9 @@ namespace TalsaRio.Tests
             DateTime utc = new DateTime(2026, 1, 2, 3, 4, 5, DateTimeKind.Utc);
             Assert.Equal("20260102T030405Z", MDMUtilities.GetMDMTimeStamp(utc, false));
             Assert.Equal("20260102T030405Z", MDMUtilities.GetMDMTimeStamp(utc.ToLocalTime(), true));
-            Assert.Equal("20260102T030405Z" + MDMUtilities.addGMTOffset(), MDMUtilities.GetMDMTimeStamp(utc, false, true));
-            Assert.Equal(new DateTime(2026, 1, 2, 3, 4, 5), MDMUtilities.GetDateTimeFromMDMTimeStamp("20260102T030405Z", true));
+            Assert.Equal(utc.ToLocalTime().ToString("yyyyMMddTHHmmss") + MDMUtilities.addGMTOffset(), MDMUtilities.GetMDMTimeStamp(utc, false, true));
+            Assert.Equal(utc.ToLocalTime(), MDMUtilities.GetDateTimeFromMDMTimeStamp("20260102T030405Z", true));
+            Assert.Equal(utc, MDMUtilities.GetDateTimeFromMDMTimeStamp("20260102T030405Z", false));
             Assert.Throws<FormatException>(() => MDMUtilities.GetDateTimeFromMDMTimeStamp("2026-01-02", true));
         }
 
@@ -58,6 +59,16 @@ namespace TalsaRio.Tests
             TimeSpan offset = TimeZone.CurrentTimeZone.GetUtcOffset(DateTime.Now);
             string expected = (offset < TimeSpan.Zero ? "-" : "+") + offset.Duration().ToString("hhmm");
             Assert.Equal(expected, MDMUtilities.addGMTOffset());
+        }
+
+        [Fact]
+        public void StartupLinkStartsTheAgentInTheBackground()
+        {
+            string link = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Startup), "TalsaRio.lnk");
+            File.Delete(link);
+            MDMUtilities.CreateShortcuts();
+            string target = "\"" + MDMUtilities.FULL_APP_PATH + "\" -background";
+            Assert.Equal(target.Length + "#" + target, File.ReadAllText(link));
         }
 
         [Fact]
