@@ -271,7 +271,7 @@ namespace AlveRex.MDMForms
             }
         }
 
-        private void menuAbout_Click_1(object sender, System.EventArgs e)
+        private void menuAbout_Click(object sender, System.EventArgs e)
         {
             using (Form frmAbout = new AboutForm())
             {
@@ -460,7 +460,7 @@ namespace AlveRex.MDMForms
             // menuAbout
             // 
             resources.ApplyResources(this.menuAbout, "menuAbout");
-            this.menuAbout.Click += new System.EventHandler(this.menuAbout_Click_1);
+            this.menuAbout.Click += new System.EventHandler(this.menuAbout_Click);
             // 
             // menuDelete
             // 

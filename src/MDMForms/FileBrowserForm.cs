@@ -83,7 +83,7 @@ namespace AlveRex.MDMForms
             // menuDone
             // 
             this.menuDone.Text = "Done";
-            this.menuDone.Click += new System.EventHandler(this.menuClose_Click);
+            this.menuDone.Click += new System.EventHandler(this.menuDone_Click);
             // 
             // menuCancel
             // 
@@ -186,7 +186,7 @@ namespace AlveRex.MDMForms
             currentFolderID = folderID;
             labelCurrentFolder.Text = "";
             // At the root the menu closes the form; in a subfolder it moves up one level, as
-            // handled in menuClose_Click.
+            // handled in menuDone_Click.
             if (currentFolderID.Equals(ROOT_ID))
             {
                 menuDone.Text = MDMLocal.getString("MENU_TEXT_DONE");
@@ -279,10 +279,10 @@ namespace AlveRex.MDMForms
                     Logging.logString("FileBrowserForm.fileList_ItemActivate. Invalid file name: " + file._fileName);
                     return;
                 }
-                string urlName = FILE_DIRECTORY + file._fileName;
+                string filePath = FILE_DIRECTORY + file._fileName;
                 if (Directory.Exists(FILE_DIRECTORY))
                 {
-                    if (System.IO.File.Exists(urlName))
+                    if (System.IO.File.Exists(filePath))
                     {
                         // Yes downloads again over the existing copy; No opens the copy already on
                         // the device.
@@ -292,7 +292,7 @@ namespace AlveRex.MDMForms
                         }
                         else
                         {
-                            launchFile(urlName);
+                            launchFile(filePath);
                         }
                     }
                     else
@@ -315,7 +315,7 @@ namespace AlveRex.MDMForms
                     Cursor.Current = Cursors.WaitCursor;
                     // _dt is kept so menuCancel_Click can reach the running download. The thread
                     // is a background thread so it does not keep the process alive on exit.
-                    _dt = new DownloadThread(this, file._fileID, file._size, urlName);
+                    _dt = new DownloadThread(this, file._fileID, file._size, filePath);
                     Thread downloadThread = new Thread(new ThreadStart(_dt.getFile));
                     downloadThread.IsBackground = true;
                     downloadThread.Start();
@@ -378,7 +378,7 @@ namespace AlveRex.MDMForms
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void menuClose_Click(object sender, EventArgs e)
+        private void menuDone_Click(object sender, EventArgs e)
         {
             if (currentFolderID.Equals(ROOT_ID))
             {

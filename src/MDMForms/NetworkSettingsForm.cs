@@ -100,7 +100,7 @@ namespace AlveRex.MDMForms
             }
         }
 
-        private void NetorkSettingsForm_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+        private void NetworkSettingsForm_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             this.Close();
         }

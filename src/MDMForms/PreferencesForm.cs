@@ -66,7 +66,7 @@ namespace AlveRex.MDMForms
             this.accountLabel.Size = new System.Drawing.Size(223, 20);
             this.accountLabel.TabIndex = 0;
             this.accountLabel.Text = "Account Settings";
-            this.accountLabel.Click += new System.EventHandler(this.linkLabel1_Click);
+            this.accountLabel.Click += new System.EventHandler(this.accountLabel_Click);
             this.accountLabel.GotFocus += new System.EventHandler(this.accountLabel_GotFocus);
             this.accountLabel.LostFocus += new System.EventHandler(this.accountLabel_LostFocus);
             // 
@@ -136,7 +136,7 @@ namespace AlveRex.MDMForms
         }
 
         //********************************************************************************
-        private void linkLabel1_Click(object sender, EventArgs e)
+        private void accountLabel_Click(object sender, EventArgs e)
         {
             // Owner is set so the child screen belongs to this one while it is shown modally.
             using (Form accountSettingsForm = new AccountSettingsForm())
@@ -167,14 +167,14 @@ namespace AlveRex.MDMForms
         }
 
         //********************************************************************************
-        private void changeColor (LinkLabel ll, bool foucs)
+        private void changeColor (LinkLabel link, bool focused)
         {
             // Gives focus feedback: the link turns red while it has focus and goes back to black
             // when it loses it.
-            if (foucs)
-                ll.ForeColor = Color.Red;
+            if (focused)
+                link.ForeColor = Color.Red;
             else
-                ll.ForeColor = Color.Black;
+                link.ForeColor = Color.Black;
         }
 
         //********************************************************************************

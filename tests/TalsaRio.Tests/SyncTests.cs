@@ -147,7 +147,7 @@ namespace TalsaRio.Tests
                 Assert.Equal(new[] { "Note.txt" }, shown());
                 Assert.Equal("Docs", folder.Text);
 
-                typeof(FileBrowserForm).GetMethod("menuClose_Click", flags).Invoke(form, new object[] { null, EventArgs.Empty });
+                typeof(FileBrowserForm).GetMethod("menuDone_Click", flags).Invoke(form, new object[] { null, EventArgs.Empty });
                 Assert.Equal(new[] { "Docs", "Big.txt" }, shown());
                 Assert.Equal("", folder.Text);
             }
