@@ -152,11 +152,11 @@ namespace AlveRex
                             // This relies on the order of the items added in the constructor.
                             if (DeviceOwnership.SelectedIndex == 1)
                             {// Personal device.
-                                account.Ownership = 1;
+                                account.Ownership = Account.TYPE_PERSONAL;
                             }
                             else if (DeviceOwnership.SelectedIndex == 0)
                             {
-                                account.Ownership = 2;
+                                account.Ownership = Account.TYPE_CORPORATE;
                             }
 
                             // The entries are written before the server is contacted. They

@@ -60,7 +60,7 @@ namespace AlveRex.MDMComposer
         {
             // call the wbxmlcomposer class to convert xml to wbxml
             WBXMLComposer wbXMLComposer = new WBXMLComposer(AlveRex.MDMDatabase.DBUtilities.getProtocolVersion());
-            return wbXMLComposer.Compose(21, data);
+            return wbXMLComposer.Compose(AlveRex.MDMProtocol.MDMPages.DEVICE_LOCATION_PAGE_NUMBER, data);
         }
 
         /// Creates an XML document containing the current device location.

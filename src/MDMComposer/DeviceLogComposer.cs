@@ -55,7 +55,7 @@ namespace AlveRex.MDMComposer
         {
             // call the wbxmlcomposer class to convert xml to wbxml
             WBXMLComposer wbXMLComposer = new WBXMLComposer(AlveRex.MDMDatabase.DBUtilities.getProtocolVersion());
-            return wbXMLComposer.Compose(23, data);
+            return wbXMLComposer.Compose(AlveRex.MDMProtocol.MDMPages.DEVICE_LOG_PAGE_NUMBER, data);
         }
 
         protected string CreateElementDeviceLog()

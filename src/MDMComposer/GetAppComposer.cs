@@ -44,7 +44,7 @@ namespace AlveRex.MDMComposer
         {
             WBXMLComposer r = new WBXMLComposer(DBUtilities.getProtocolVersion());
             // GetApp tags are on code page 13.
-            return r.Compose(13, data);
+            return r.Compose(AlveRex.MDMProtocol.MDMPages.GET_APP_PAGE_NUMBER, data);
         }
 
         private string CreateElementGetApp(string id, int start,int end)

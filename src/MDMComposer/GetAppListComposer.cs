@@ -41,7 +41,7 @@ namespace AlveRex.MDMComposer
         {
             WBXMLComposer r = new WBXMLComposer(DBUtilities.getProtocolVersion());
             // GetAppList tags are on code page 12.
-            return r.Compose(12, data);
+            return r.Compose(AlveRex.MDMProtocol.MDMPages.GET_APP_LIST_PAGE_NUMBER, data);
         }
 
         private string CreateElementGetAppList()

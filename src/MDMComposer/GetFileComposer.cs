@@ -44,7 +44,7 @@ namespace AlveRex.MDMComposer
         {
             WBXMLComposer r = new WBXMLComposer(DBUtilities.getProtocolVersion());
             // GetFile tags are on code page 16.
-            return r.Compose(16, data);
+            return r.Compose(AlveRex.MDMProtocol.MDMPages.GET_FILE_PAGE_NUMBER, data);
         }
 
         private string CreateElementGetFile(string id, int start,int end)

@@ -41,7 +41,7 @@ namespace AlveRex.MDMComposer
         {
             WBXMLComposer r = new WBXMLComposer(DBUtilities.getProtocolVersion());
             // GetFolder tags are on code page 15.
-            return r.Compose(15, data);
+            return r.Compose(AlveRex.MDMProtocol.MDMPages.GET_FOLDER_PAGE_NUMBER, data);
         }
 
         private string CreateElementGetFolder()

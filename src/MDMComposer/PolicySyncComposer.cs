@@ -41,7 +41,7 @@ namespace AlveRex.MDMComposer
         {
             WBXMLComposer r = new WBXMLComposer(DBUtilities.getProtocolVersion());
             // PolicySync tags are on code page 2.
-            return r.Compose(2, data);
+            return r.Compose(AlveRex.MDMProtocol.MDMPages.POLICY_SYNC_PAGE_NUMBER, data);
         }
 
         private string CreateElementPolicySync()

@@ -42,7 +42,7 @@ namespace AlveRex.MDMComposer
         {
             WBXMLComposer r = new WBXMLComposer(DBUtilities.getProtocolVersion());
             // DeviceRegistration tags are on code page 18.
-            return r.Compose(18, data);
+            return r.Compose(AlveRex.MDMProtocol.MDMPages.REGISTRATION_PAGE_NUMBER, data);
         }
 
         private string CreateElementDeviceRegistration()

@@ -34,11 +34,7 @@ namespace AlveRex.MDMDatabase
         private const string FileNameSize = "256";
         private const string FileLocationSize = "500";
 
-        /// <summary>
-        /// The column lengths repeat FileNameSize and FileLocationSize, so change a limit in both
-        /// places.
-        /// </summary>
-        public const string CREATE_QUERY = "CREATE TABLE CommandFile (CommandFileID int IDENTITY, FileName nvarchar(256), FileLocation nvarchar(500))";
+        public const string CREATE_QUERY = "CREATE TABLE CommandFile (CommandFileID int IDENTITY, FileName nvarchar(" + FileNameSize + "), FileLocation nvarchar(" + FileLocationSize + "))";
 
         private const string INSERT_QUERY = "INSERT INTO CommandFile (FileName, FileLocation) VALUES (@FileName, @FileLocation)";
 

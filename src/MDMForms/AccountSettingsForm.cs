@@ -118,11 +118,11 @@ namespace AlveRex.MDMForms
             int ownership = account.Ownership;
             // Stored ownership 2 maps to index 0 (corporate) and 1 to index 1 (personal); any
             // other value leaves the combo unselected, so the user must pick one before saving.
-            if (ownership == 2)
+            if (ownership == Account.TYPE_CORPORATE)
             {
                 DeviceOwnership.SelectedIndex = 0;
             }
-            else if (ownership == 1)
+            else if (ownership == Account.TYPE_PERSONAL)
             {
                 DeviceOwnership.SelectedIndex = 1;
             }
@@ -149,11 +149,11 @@ namespace AlveRex.MDMForms
                 int ownership = -1;
                 if(DeviceOwnership.SelectedIndex == 0)
                 {
-                    ownership = 2;
+                    ownership = Account.TYPE_CORPORATE;
                 }
                 if(DeviceOwnership.SelectedIndex == 1)
                 {
-                    ownership = 1;
+                    ownership = Account.TYPE_PERSONAL;
                 }
                 Account account = new Account();
                 // Loads the existing record first so fields this form does not edit keep their

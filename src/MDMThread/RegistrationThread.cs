@@ -54,12 +54,12 @@ namespace AlveRex.MDMThread
             {
                 // Type 10 is logged as a connection failure and 11 as an authentication failure;
                 // every type shows the exception message to the user.
-                if (e.Type == 10)
+                if (e.Type == NetworkConnectionException.CONNECTION_FAILED)
                 {
                     Logging.logException(e, "Connection failed: RegistrationThread.Run()");
                     MessageBox.Show(e.Message);
                 }
-                else if (e.Type == 11)
+                else if (e.Type == NetworkConnectionException.AUTHENTICATION_FAILED)
                 {
                     Logging.logException(e, "Authentication failed: RegistrationThread.Run()");
                     MessageBox.Show(e.Message);
