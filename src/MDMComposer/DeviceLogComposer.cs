@@ -29,11 +29,11 @@ namespace AlveRex.MDMComposer
             try
             {
                 // Build our payload element XML document
-                string xmlClientToken = CreateElementDeviceLog();
+                string xmlDeviceLogToken = CreateElementDeviceLog();
 
                 Logging.logString("DeviceLogComposer.Compose()");
 
-                result = XMLtoWBXML(xmlClientToken);
+                result = XMLtoWBXML(xmlDeviceLogToken);
             }
             catch (InvalidPageException)
             {
@@ -61,9 +61,9 @@ namespace AlveRex.MDMComposer
         protected string CreateElementDeviceLog()
         {
             StringBuilder sb = new StringBuilder();
-            using (XmlWriter xmlClientToken = XmlWriter.Create(sb))
+            using (XmlWriter xmlDeviceLogToken = XmlWriter.Create(sb))
             {
-                xmlClientToken.WriteStartElement("DeviceLog");
+                xmlDeviceLogToken.WriteStartElement("DeviceLog");
 
                 string locationLogFileName;
                 
@@ -90,7 +90,7 @@ namespace AlveRex.MDMComposer
 
                     // On any error below, LogData is left out and only ErrorCode is written, so a
                     // payload is still produced.
-                    xmlClientToken.WriteElementString("LogData", EncodingUtilities.encodeBase64(mBuffer));
+                    xmlDeviceLogToken.WriteElementString("LogData", EncodingUtilities.encodeBase64(mBuffer));
 
                 }
                 catch (System.IO.FileNotFoundException ex)
@@ -98,23 +98,23 @@ namespace AlveRex.MDMComposer
                     // The codes map as follows: missing file 401, other I/O errors 402, security
                     // errors 403, anything else 400. FileNotFoundException derives from
                     // IOException, so its catch must come first or 401 would never be sent.
-                    xmlClientToken.WriteElementString("ErrorCode", XmlConvert.ToString(401));
+                    xmlDeviceLogToken.WriteElementString("ErrorCode", XmlConvert.ToString(401));
                         Logging.logException(ex, "CreateElementDeviceLog FileNotFoundException");
                 }
                 catch (System.IO.IOException ex)
                 {
-                    xmlClientToken.WriteElementString("ErrorCode", XmlConvert.ToString(402));
+                    xmlDeviceLogToken.WriteElementString("ErrorCode", XmlConvert.ToString(402));
                     Logging.logException(ex, "CreateElementDeviceLog IOException");
                 }
                 catch (System.Security.SecurityException ex)
                 {
-                    xmlClientToken.WriteElementString("ErrorCode", XmlConvert.ToString(403));
+                    xmlDeviceLogToken.WriteElementString("ErrorCode", XmlConvert.ToString(403));
                     Logging.logException(ex, "CreateElementDeviceLog SecurityException");
                 }
                 
                 catch (Exception ex)
                 {
-                    xmlClientToken.WriteElementString("ErrorCode", XmlConvert.ToString(400));
+                    xmlDeviceLogToken.WriteElementString("ErrorCode", XmlConvert.ToString(400));
                     Logging.logException(ex, "CreateElementDeviceLog Exception");
                 }
                 finally
@@ -125,11 +125,11 @@ namespace AlveRex.MDMComposer
                         fStream.Close();
                     }
                 }
-                xmlClientToken.WriteEndElement();
+                xmlDeviceLogToken.WriteEndElement();
 
                 // Write out contents of _writers
-                xmlClientToken.Flush();
-                xmlClientToken.Close();
+                xmlDeviceLogToken.Flush();
+                xmlDeviceLogToken.Close();
             }
 
             // Convert StringBuilder to a string and return it

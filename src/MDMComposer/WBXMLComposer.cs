@@ -67,45 +67,45 @@ namespace AlveRex.MDMComposer
         }
 
         /// <summary>
-        /// Encodes the XML in sb as WBXML, starting on code page pageIndex. Malformed XML throws
+        /// Encodes the XML in xml as WBXML, starting on code page pageIndex. Malformed XML throws
         /// from LoadXml. Failures after that, an unknown tag or page among them, are logged and
         /// thrown on.
         /// </summary>
-        public byte[] Compose(int pageIndex, String sb)
+        public byte[] Compose(int pageIndex, String xml)
         {
             byte[] bytes = null;
 
-            List<byte> void_bytes = null;
+            List<byte> output = null;
 
             System.Xml.XmlDocument xmlDoc = new XmlDocument();
-            xmlDoc.LoadXml(sb);
+            xmlDoc.LoadXml(xml);
             try
             {
 
-                void_bytes = new List<byte>();
+                output = new List<byte>();
 
                 // Tag tokens are looked up in the current page. HandleNode changes it when it
                 // meets a page switch.
                 page = MDMPages.getPageByNumber(pageIndex, protocolVersion); 
                 // Header bytes: version 0x03, public id 0x01, charset 0x6A and an empty string
                 // table. So a page-13 document starts 03 01 6A 00 00 0D.
-                void_bytes.Add(WBXML_VERSION);
-                void_bytes.Add(PUBLIC_IDENTIFIER);
-                void_bytes.Add(CHARSET_ENCODING);
-                void_bytes.Add(STRING_TABLE_LENGTH);
+                output.Add(WBXML_VERSION);
+                output.Add(PUBLIC_IDENTIFIER);
+                output.Add(CHARSET_ENCODING);
+                output.Add(STRING_TABLE_LENGTH);
                 // The decoder starts on page 0, so a switch is written only for another page.
                 if (pageIndex != 0)
                 {
-                    void_bytes.Add(SWITCH_PAGE);
-                    void_bytes.Add((byte)pageIndex);
+                    output.Add(SWITCH_PAGE);
+                    output.Add((byte)pageIndex);
                 }
 
                 // Encoding starts at the document element, so the XML declaration and any comments
                 // around the root are not written.
-                HandleNode(void_bytes, xmlDoc.DocumentElement);
+                HandleNode(output, xmlDoc.DocumentElement);
 
-                bytes = void_bytes.ToArray();
-                void_bytes.Clear();
+                bytes = output.ToArray();
+                output.Clear();
 
             }
             catch (Exception ex) 
@@ -139,9 +139,7 @@ namespace AlveRex.MDMComposer
                     // STR_I, then the UTF-8 text, then a 0x00 terminator. Text that contains a NUL
                     // would cut the string short on decode.
                     bytes.Add(STR_I); // literal with an escape seq, hmmm
-                    byte[] b = null;
-                    b = System.Text.Encoding.UTF8.GetBytes(value);
-                    bytes.AddRange(b);
+                    bytes.AddRange(System.Text.Encoding.UTF8.GetBytes(value));
                     bytes.Add(END_OF_TEXT);
                 }
             }
@@ -167,7 +165,7 @@ namespace AlveRex.MDMComposer
                         // The low bits hold the tag token and 0x40 marks that content follows. For
                         // example, token 0x05 with children is written as 0x45, and the children
                         // end with 0x01.
-                        bytes.Add((byte)((byte)page.getIndexByTag(tag) | TAG_WITH_CONTENT));
+                        bytes.Add((byte)(page.getIndexByTag(tag) | TAG_WITH_CONTENT));
 
                         for (int i = 0; i < childCount; i++)
                         {

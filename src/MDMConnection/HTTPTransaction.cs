@@ -232,7 +232,7 @@ namespace AlveRex.MDMConnection
         /// </summary>
         private static byte[] DecodeResponseData(BinaryReader binaryReader, Stream receiveStream, int len, string encoding)
         {
-            MemoryStream _MemoryStream = null;
+            MemoryStream memoryStream = null;
             byte[] buffer = null;
             byte[] returnBuffer = null;
             try
@@ -252,11 +252,11 @@ namespace AlveRex.MDMConnection
                     // stream.
                     if((len==-1)||(totalBytesRead<len))
                     {
-                        using (_MemoryStream = new MemoryStream())
+                        using (memoryStream = new MemoryStream())
                         {
                             if((totalBytesRead>0)&&(buffer!= null)&&(buffer.Length>0))
                             {
-                                _MemoryStream.Write(buffer, 0, totalBytesRead);                           
+                                memoryStream.Write(buffer, 0, totalBytesRead);                           
                                 buffer = null;
                             }
                             int readByte;
@@ -269,7 +269,7 @@ namespace AlveRex.MDMConnection
                                 {
                                     if ((len == -1)||(totalBytesRead < len))
                                     {
-                                        _MemoryStream.WriteByte((byte)readByte);
+                                        memoryStream.WriteByte((byte)readByte);
                                         totalBytesRead++;
                                     }
                                     else
@@ -281,17 +281,16 @@ namespace AlveRex.MDMConnection
                                 Logging.logException(ex, "HTTPTransaction.DecodeResponseData");
                                 // do not fail 
                             }
-                            _MemoryStream.Flush();
-                            _MemoryStream.Close();
-                            buffer = _MemoryStream.ToArray();
+                            memoryStream.Flush();
+                            memoryStream.Close();
+                            buffer = memoryStream.ToArray();
                         }
                     }
 
                     Logging.logString("Len/Read: ", len.ToString(), "/", totalBytesRead.ToString());
                     if ((encoding != null) && (encoding.ToLower().Equals("gzip")))
                     {
-                        byte[] decodedBuffer = EncodingUtilities.decodeGZIP(buffer);
-                        returnBuffer=decodedBuffer;
+                        returnBuffer = EncodingUtilities.decodeGZIP(buffer);
                     }
                     else
                     {

@@ -51,7 +51,7 @@ namespace AlveRex.MDMDatabase
             // device.
             doc.LoadXml("<wap-provisioningdoc> <characteristic-query type=\"UnInstall\"/></wap-provisioningdoc>");
 
-            doc = (XmlDocument)Microsoft.WindowsMobile.Configuration.ConfigurationManager.
+            doc = Microsoft.WindowsMobile.Configuration.ConfigurationManager.
                 ProcessConfiguration(doc, true);
 
             foreach (XmlNode n in doc.SelectNodes("wap-provisioningdoc/characteristic[@type='UnInstall']/characteristic/@type"))

@@ -54,25 +54,25 @@ namespace AlveRex.MDMDatabase
         {
             SqlCeCommand sqlCmd = Conn.CreateCommand();
             sqlCmd.CommandText = "SELECT * FROM CommandFile";
-            SqlCeDataReader drdr = sqlCmd.ExecuteReader();
+            SqlCeDataReader reader = sqlCmd.ExecuteReader();
 
-            List<int> C_ID = new List<int>();
-            List<String> FN = new List<String>();
-            List<String> FL = new List<String>();
+            List<int> commandFileIds = new List<int>();
+            List<String> fileNames = new List<String>();
+            List<String> fileLocations = new List<String>();
 
-            while (drdr.Read())
+            while (reader.Read())
             {
-                int iCF_ID = (int)drdr["CommandFileID"];
+                int id = (int)reader["CommandFileID"];
                 // A NULL FileName or FileLocation in a row makes this cast throw, because the
                 // reader returns DBNull rather than null.
-                String sFN = (String)drdr["FileName"];
-                String sFL = (String)drdr["FileLocation"];
+                String name = (String)reader["FileName"];
+                String location = (String)reader["FileLocation"];
 
-                C_ID.Add(iCF_ID);
-                FN.Add(sFN);
-                FL.Add(sFL);
+                commandFileIds.Add(id);
+                fileNames.Add(name);
+                fileLocations.Add(location);
             }
-            if (C_ID.Count == 0)
+            if (commandFileIds.Count == 0)
             {
                 LogUtilities.Logging.logString("No data: CommandFile");
                 CommandFileID = null;
@@ -81,15 +81,15 @@ namespace AlveRex.MDMDatabase
             }
             else
             {
-                CommandFileID = C_ID.ToArray();
-                FileName = FN.ToArray();
-                FileLocation = FL.ToArray();
+                CommandFileID = commandFileIds.ToArray();
+                FileName = fileNames.ToArray();
+                FileLocation = fileLocations.ToArray();
             }
             //Cleanup
-            drdr.Close();
-            drdr.Dispose();
+            reader.Close();
+            reader.Dispose();
             sqlCmd.Dispose();
-            drdr = null;
+            reader = null;
             sqlCmd = null;
         }
 

@@ -92,14 +92,13 @@ namespace AlveRex.MDMForms
         //********************************************************************************
         protected void adjustForScreen(Control.ControlCollection controlCollection)
         {
-            Screen scr = Screen.PrimaryScreen;
-            int scrWidth = scr.Bounds.Width;
-            foreach(Control ca in controlCollection)
+            int scrWidth = Screen.PrimaryScreen.Bounds.Width;
+            foreach(Control control in controlCollection)
             {
                 // Shrinks each control so its right edge ends one pixel inside the screen.
                 // Example: Left 0, Width 223 on a 240-wide screen gives 223 - (223 - 240) - 1 =
                 // 239. A control narrower than the screen grows, and a wide one shrinks.
-                ca.Width = ca.Width - (ca.Right - scrWidth) - 1;
+                control.Width = control.Width - (control.Right - scrWidth) - 1;
             }
             // Same as above but with no one-pixel margin, so the subtitle ends exactly at the
             // screen edge.

@@ -27,9 +27,9 @@ namespace AlveRex.MDMThread
         /// Status values returned by the registration parser; only SUCCESS is acted on here.
         /// </summary>
         const int SUCCESS = 1;
-        const int CREDENTICALS_ERROR = 2;
+        const int CREDENTIALS_ERROR = 2;
         const int NETWORK_ERROR = 3;
-        const int UNKOWN_ERROR = 0;
+        const int UNKNOWN_ERROR = 0;
 
         /// <summary>
         /// Returns false on network, address or parse failure; a reply with any other status still

@@ -101,10 +101,9 @@ namespace AlveRex.MDMUtilities
         {
             try
             {
-                byte[] encData_byte = new byte[data.Length];
-                encData_byte = System.Text.Encoding.UTF8.GetBytes(data);
-                string encodedData = Convert.ToBase64String(encData_byte);
-                return encodedData;
+                byte[] bytes = new byte[data.Length];
+                bytes = System.Text.Encoding.UTF8.GetBytes(data);
+                return Convert.ToBase64String(bytes);
             }
             catch (Exception ex)
             {               
@@ -116,8 +115,7 @@ namespace AlveRex.MDMUtilities
         {
             try
             {
-                string encodedData = Convert.ToBase64String(data);
-                return encodedData;
+                return Convert.ToBase64String(data);
             }
             catch (Exception ex)
             {
@@ -156,7 +154,7 @@ namespace AlveRex.MDMUtilities
                 byte[] uncompressedData; 
 
                 using (MemoryStream decompressed = new MemoryStream())
-                using (BinaryWriter sw = new BinaryWriter(decompressed))
+                using (BinaryWriter writer = new BinaryWriter(decompressed))
                 {
 
                     // Runs until Read returns 0, which is the end of the compressed stream. The
@@ -164,7 +162,7 @@ namespace AlveRex.MDMUtilities
                     do
                     {
                         bytesRead = zipStream.Read(buffer, 0, BUFFER_SIZE);
-                        sw.Write(buffer, 0, bytesRead);
+                        writer.Write(buffer, 0, bytesRead);
                         totalBytesRead += bytesRead;
                     } while (bytesRead > 0);
 

@@ -115,7 +115,7 @@ namespace AlveRex.MDMUtilities
         public static long GetMilliFromTime(string time)
         {
             long milli = 0;
-            int hours = -1, mins = -1, secs = -1, thousands = -1;
+            int hours = -1, mins = -1, secs = -1, hundredths = -1;
 
             try
             {
@@ -124,9 +124,9 @@ namespace AlveRex.MDMUtilities
                     hours = int.Parse(time.Substring(0, 2)) ;
                     mins = int.Parse(time.Substring(3, 2));
                     secs = int.Parse(time.Substring(6, 2));
-                    thousands = int.Parse(time.Substring(9, 2));
+                    hundredths = int.Parse(time.Substring(9, 2));
 
-                    milli = (hours * 3600000) + (mins * 60000) + (secs * 1000) + (thousands*10) ;
+                    milli = (hours * 3600000) + (mins * 60000) + (secs * 1000) + (hundredths*10) ;
                 }
                 else
                 {
